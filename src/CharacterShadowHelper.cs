@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[AddComponentMenu("")]
+public class CharacterShadowHelper : MonoBehaviour
+{
+    void OnPreCull()
+    {
+        CharacterShadow shadow = (CharacterShadow)base.transform.parent.GetComponent(typeof(CharacterShadow));
+        shadow.OnPreCull();
+    }
+    
+    void OnPostRender()
+    {
+        CharacterShadow shadow = (CharacterShadow)base.transform.parent.GetComponent(typeof(CharacterShadow));
+        shadow.OnPostRender();
+    }
+}

@@ -230,6 +230,8 @@ public class ScoreBoard
     itsCurrentFrame = 1;
     firstThrowInFrame = true;
     gui_text_score_index = 0 ;
+    gutterCount = 0 ;
+    gui_total_score_status = new int[12] ;
     
     resetScoreBoard() ;
   }

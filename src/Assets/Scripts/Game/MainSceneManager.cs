@@ -156,6 +156,7 @@ public class MainSceneManager : MonoBehaviour
 		initBalls();
 		initScenePosition ();
 		reloadScene (currentChoosedScene);
+		reloadBall (currentChoosedScene, currentChoosedBall);
 
 		//initializes the statistics
 		initStatisticsLayer();

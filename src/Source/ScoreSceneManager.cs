@@ -70,6 +70,13 @@ public class ScoreSceneManager : MonoBehaviour
   
   void initObjects()
   {
+    game_object_best_score = GameObject.Find("best_score_value") ;
+    game_object_average_score = GameObject.Find("average_score_value") ;
+    game_object_most_strike = GameObject.Find("most_strike_value") ;
+    game_object_most_spare = GameObject.Find("most_spare_value") ;
+    game_object_most_gutter = GameObject.Find("most_gutter_value") ;
+    game_object_consecutive_strike = GameObject.Find("consecutive_strike_value") ;
+    game_object_consecutive_spare = GameObject.Find("consecutive_spare_value") ;
   }
   
   
@@ -122,6 +129,13 @@ public class ScoreSceneManager : MonoBehaviour
   
   void initScoreValues()
   {
+    game_object_best_score.guiText.text = StatisticsPreference.getBestScore().ToString() ;
+    game_object_average_score.guiText.text = StatisticsPreference.getAverageScore().ToString() ;
+    game_object_most_strike.guiText.text = StatisticsPreference.getMostStrike().ToString() ;
+    game_object_most_spare.guiText.text = StatisticsPreference.getMostSpare().ToString() ;
+    game_object_most_gutter.guiText.text = StatisticsPreference.getMostGutter().ToString() ;
+    game_object_consecutive_strike.guiText.text = StatisticsPreference.getConsecutiveStrike().ToString() ;
+    game_object_consecutive_spare.guiText.text = StatisticsPreference.getConsecutvieSpare().ToString() ;
   }
   
 }

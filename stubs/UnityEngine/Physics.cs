@@ -55,6 +55,7 @@ namespace UnityEngine
     public static class Physics
     {
         public const float step = 0.02f;
+        const int Slices = 8;
         static readonly HashSet<string> touching = new HashSet<string>();
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
@@ -109,13 +110,18 @@ namespace UnityEngine
             {
                 if (b.isKinematic) continue;
                 b.velocity = b.velocity * Math.Max(0, 1 - b.drag * step);
-                b.transform.position = b.transform.position + b.velocity * step;
                 Vector3 turn = b.angularVelocity * (float)(step * 180 / Math.PI);
                 b.transform.rotation = Quaternion.Euler(turn.x, turn.y, turn.z) * b.transform.rotation;
             }
-            for (int i = 0; i < bodies.Count; i++)
-                for (int j = i + 1; j < bodies.Count; j++)
-                    Contact(bodies[i], bodies[j]);
+            // moved in short slices, so that a fast ball does not pass through a pin
+            for (int slice = 0; slice < Slices; slice++)
+            {
+                foreach (Rigidbody b in bodies)
+                    if (!b.isKinematic) b.transform.position = b.transform.position + b.velocity * (step / Slices);
+                for (int i = 0; i < bodies.Count; i++)
+                    for (int j = i + 1; j < bodies.Count; j++)
+                        Contact(bodies[i], bodies[j]);
+            }
             foreach (Collider t in triggers)
                 foreach (Rigidbody b in bodies)
                 {

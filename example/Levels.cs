@@ -27,9 +27,9 @@ public static class Levels
         Camera cam = camera.camera;
         GameObject[] balls = new GameObject[6];
         for (int i = 0; i < balls.Length; i++)
-            balls[i] = Solid("choose_ball_" + (i + 1), cam.ScreenToWorldPoint(new Vector3(65 + i * 70, 330, 1.2f)), 0.1f, null, true);
-        GameObject displayBall = Solid("display_ball", cam.ScreenToWorldPoint(new Vector3(240, 480, 1.2f)), 0.17f, null, false);
-        GameObject halo = Solid("halo", Vector3.zero, 0.12f, "halo", false);
+            balls[i] = Solid("choose_ball_" + (i + 1), cam.ScreenToWorldPoint(new Vector3(65 + i * 70, 330, 1.2f)), 0.1f, null, 0.1f);
+        GameObject displayBall = Solid("display_ball", cam.ScreenToWorldPoint(new Vector3(240, 480, 1.2f)), 0.17f, null, 0);
+        GameObject halo = Solid("halo", Vector3.zero, 0.12f, "halo", 0);
 
         GameObject[] help = new GameObject[6];
         for (int i = 0; i < help.Length; i++) help[i] = Text("GUI_Text_help_" + (i + 1), 0.06f, 0.82f - i * 0.12f, "", 18);
@@ -88,7 +88,7 @@ public static class Levels
 
         GameObject[] marks = new GameObject[21];
         for (int i = 0; i < marks.Length; i++)
-            marks[i] = Text("GUI_Text_score_" + (i + 1), 0.02f + (i / 2) * 0.095f + (i < 18 ? i % 2 : i - 18) * 0.035f, 0.96f, "", 12);
+            marks[i] = Text("GUI_Text_score_" + (i + 1), 0.02f + System.Math.Min(i / 2, 9) * 0.095f + (i < 18 ? i % 2 : i - 18) * 0.03f, 0.96f, "", 12);
         GameObject[] totals = new GameObject[10];
         for (int i = 0; i < totals.Length; i++) totals[i] = Text("GUI_Text_total_" + (i + 1), 0.03f + i * 0.095f, 0.91f, "", 12);
         GameObject total = Text("GUI_Text_total_score", 0.85f, 0.87f, "0", 18);
@@ -100,12 +100,12 @@ public static class Levels
             for (int k = 0; k <= row; k++, i++)
             {
                 preview[i] = Gui("GUI_Texture_pin_preview_" + (i + 1), 0.86f + (k - row / 2f) * 0.03f, 0.67f + row * 0.02f, 10, 10, "pin_mark");
-                pins[i] = Solid("pin" + (i + 1), new Vector3(LaneX + (k - row / 2f) * 0.3048f, 0.19f, -9.72f - row * 0.264f), 0.2f, "pin", true);
+                pins[i] = Solid("pin" + (i + 1), new Vector3(LaneX + (k - row / 2f) * 0.3048f, 0.19f, -9.72f - row * 0.264f), 0.12f, "pin", 0.26f);
                 pins[i].renderer.size = new Vector3(0.12f, 0.38f, 0.12f);
-                Body(pins[i], 0.25f, 2.5f);
+                Body(pins[i], 0.5f, 1.5f);
             }
 
-        GameObject ball = Solid("ball", new Vector3(LaneX, 0.125f, 2f), 0.25f, null, true);
+        GameObject ball = Solid("ball", new Vector3(LaneX, 0.125f, 2f), 0.25f, null, 0.05f);
         Body(ball, 1f, 0.1f);
         ball.AddComponent<AudioSource>();
         BallCollider hits = ball.AddComponent<BallCollider>();
@@ -115,13 +115,13 @@ public static class Levels
         ball.AddComponent<CharacterShadow>();
 
         GameObject pit = new GameObject("pit");
-        pit.transform.position = new Vector3(LaneX, 0.2f, -10.9f);
+        pit.transform.position = new Vector3(LaneX, 0.2f, -10.85f);
         Collider pitCollider = pit.AddComponent<Collider>();
         pitCollider.size = new Vector3(2.4f, 1f, 0.9f);
         pitCollider.isTrigger = true;
         pit.AddComponent<BackgroundCaseCollider>();
 
-        GameObject trail = Solid("finger_trail", Vector3.zero, 0.05f, "trail", false);
+        GameObject trail = Solid("finger_trail", Vector3.zero, 0.05f, "trail", 0);
         trail.AddComponent<Trail>();
 
         GameObject sounds = new GameObject("SoundEffects");
@@ -173,7 +173,7 @@ public static class Levels
         MainCamera();
         Alley(true);
         Gui("GUI_Texture_background", 0, 0, 480, 800, null, false).AddComponent<BackgroundScale>();
-        Solid("ball", new Vector3(LaneX, 0.125f, 2f), 0.25f, null, false);
+        Solid("ball", new Vector3(LaneX, 0.125f, 2f), 0.25f, null, 0);
         Gui("GUI_TEXTURE_button_back", 0.35f, 0.05f, 140, 60, "button_back");
         Statistics(0.7f);
         new GameObject("ScoreSceneManager").AddComponent<ScoreSceneManager>();
@@ -273,12 +273,12 @@ public static class Levels
         return o;
     }
 
-    /// <summary>A round object of the given diameter, with a collider where it can be hit.</summary>
-    static GameObject Solid(string name, Vector3 position, float diameter, string texture, bool collider)
+    /// <summary>A round object of the given diameter, with a collider of colliderSize where it can be hit.</summary>
+    static GameObject Solid(string name, Vector3 position, float diameter, string texture, float colliderSize)
     {
         GameObject o = Box(name, position, Vector3.one * diameter);
         if (texture != null) o.renderer.material.mainTexture = new Texture2D(texture);
-        if (collider) o.AddComponent<Collider>().size = Vector3.one * diameter;
+        if (colliderSize > 0) o.AddComponent<Collider>().size = Vector3.one * colliderSize;
         return o;
     }
 

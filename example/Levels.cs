@@ -24,11 +24,10 @@ public static class Levels
             Gui("GUI_Texture_button_leaderboard", 0.75f, 0.02f, 100, 80, "button_leaderboard") };
         foreach (GameObject b in buttons) b.AddComponent<Animation>();
 
-        Camera cam = camera.camera;
         GameObject[] balls = new GameObject[6];
         for (int i = 0; i < balls.Length; i++)
-            balls[i] = Solid("choose_ball_" + (i + 1), cam.ScreenToWorldPoint(new Vector3(65 + i * 70, 330, 1.2f)), 0.1f, null, 0.1f);
-        GameObject displayBall = Solid("display_ball", cam.ScreenToWorldPoint(new Vector3(240, 480, 1.2f)), 0.17f, null, 0);
+            balls[i] = Solid("choose_ball_" + (i + 1), InFrontOf(camera, 65 + i * 70, 330), 0.1f, null, 0.1f);
+        GameObject displayBall = Solid("display_ball", InFrontOf(camera, 240, 480), 0.17f, null, 0);
         GameObject halo = Solid("halo", Vector3.zero, 0.12f, "halo", 0);
 
         GameObject[] help = new GameObject[6];
@@ -93,6 +92,9 @@ public static class Levels
         for (int i = 0; i < totals.Length; i++) totals[i] = Text("GUI_Text_total_" + (i + 1), 0.03f + i * 0.095f, 0.91f, "", 12);
         GameObject total = Text("GUI_Text_total_score", 0.85f, 0.87f, "0", 18);
 
+        // Without gravity a pin cannot topple and a gutter ball cannot drop into the channel: a pin's
+        // collider is the reach of a falling pin, the ball's is its core, so that a pocket hit
+        // scatters the pins and a gutter ball passes the end pins, as in the game.
         GameObject previewPanel = Gui("GUI_Texture_pin_preview", 0.8f, 0.65f, 80, 80, "pin_preview");
         GameObject[] preview = new GameObject[10];
         GameObject[] pins = new GameObject[10];
@@ -177,6 +179,13 @@ public static class Levels
         Gui("GUI_TEXTURE_button_back", 0.35f, 0.05f, 140, 60, "button_back");
         Statistics(0.7f);
         new GameObject("ScoreSceneManager").AddComponent<ScoreSceneManager>();
+    }
+
+    /// <summary>The point 1.2 m in front of the camera under a point of the 480x800 screen, scaled to the screen.</summary>
+    static Vector3 InFrontOf(GameObject camera, float x, float y)
+    {
+        Resolution r = Screen.currentResolution;
+        return camera.camera.ScreenToWorldPoint(new Vector3(x * r.width / 480, y * r.height / 800, 1.2f));
     }
 
     static GameObject MainCamera()

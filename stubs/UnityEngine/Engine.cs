@@ -74,7 +74,7 @@ namespace UnityEngine
         static void Call(List<MonoBehaviour> behaviours, string message)
         {
             foreach (MonoBehaviour b in behaviours)
-                if (b.started && b.enabled && Live(b)) Invoke(b, message, new object[0]);
+                if (b.started && Live(b)) Invoke(b, message, new object[0]);
         }
 
         /// <summary>Runs one frame of 0.02 s.</summary>
@@ -134,7 +134,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
     public enum KeyCode { None, Escape }
 
     public struct Touch

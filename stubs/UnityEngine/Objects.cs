@@ -11,8 +11,8 @@ namespace UnityEngine
         public string name;
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum Space { World, Self }
+    public enum SendMessageOptions { DontRequireReceiver }
+    public enum Space { World }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class AddComponentMenu : Attribute
@@ -24,11 +24,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
-        public Renderer renderer { get { return gameObject.renderer; } }
-        public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-        public Collider collider { get { return gameObject.collider; } }
-        public Camera camera { get { return gameObject.camera; } }
-        public Animation animation { get { return gameObject.animation; } }
         public AudioSource audio { get { return gameObject.audio; } }
         public GUIText guiText { get { return gameObject.guiText; } }
         public GUITexture guiTexture { get { return gameObject.guiTexture; } }
@@ -38,10 +33,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -118,9 +110,6 @@ namespace UnityEngine
         public void Rotate(float x, float y, float z) { rotation = rotation * Quaternion.Euler(x, y, z); }
         public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
         public void Translate(float x, float y, float z) { position = position + rotation * new Vector3(x, y, z); }
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position = position + (relativeTo == Space.World ? translation : rotation * translation);
-        }
+        public void Translate(Vector3 translation, Space relativeTo) { position = position + translation; }
     }
 }

@@ -126,8 +126,8 @@ namespace UnityEngine
                 foreach (Rigidbody b in bodies)
                 {
                     string key = t.GetHashCode() + "/" + b.GetHashCode();
-                    if (!t.bounds.Intersects(b.collider.bounds)) touching.Remove(key);
-                    else if (touching.Add(key)) t.gameObject.SendMessage("OnTriggerEnter", b.collider, SendMessageOptions.DontRequireReceiver);
+                    if (!t.bounds.Intersects(b.gameObject.collider.bounds)) touching.Remove(key);
+                    else if (touching.Add(key)) t.gameObject.SendMessage("OnTriggerEnter", b.gameObject.collider, SendMessageOptions.DontRequireReceiver);
                 }
         }
 
@@ -136,7 +136,7 @@ namespace UnityEngine
             string key = a.GetHashCode() + "/" + b.GetHashCode();
             Vector3 d = b.transform.position - a.transform.position;
             d.y = 0;
-            float dist = d.magnitude, reach = (a.collider.size.x + b.collider.size.x) / 2;
+            float dist = d.magnitude, reach = (a.gameObject.collider.size.x + b.gameObject.collider.size.x) / 2;
             if (dist >= reach || (a.isKinematic && b.isKinematic)) { touching.Remove(key); return; }
             Vector3 n = dist > 1e-6f ? d * (1 / dist) : new Vector3(0, 0, -1);
             float wa = a.isKinematic ? 0 : 1 / a.mass, wb = b.isKinematic ? 0 : 1 / b.mass;

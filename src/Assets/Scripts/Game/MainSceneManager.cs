@@ -338,7 +338,8 @@ public class MainSceneManager : MonoBehaviour
 
 	// Update is called once per frame
 	void Update () {
-		if (Input.touchCount > 0) {
+		//touches wait until the scene selector animation has ended
+		if (Input.touchCount > 0 && gameStatus != GAME_STATUS_SCENE_SELECTOR_ANIAMTIONING) {
 			Touch t = Input.touches [0];
 			//checking touch down event first to effectively response to the user
 			if(t.phase == TouchPhase.Began){

@@ -1362,7 +1362,7 @@ public class GameController : MonoBehaviour
 				dismissFeatureView();
 				Application.LoadLevelAsync(0);
 		}
-		else if(gui_texture_button_rate.active && gui_texture_button_rate.guiTexture.HitTest(pos) && playerMode == GAME_MODE_SINGLE_PLAYER)
+		else if(t.phase == TouchPhase.Began && gui_texture_button_rate.active && gui_texture_button_rate.guiTexture.HitTest(pos) && playerMode == GAME_MODE_SINGLE_PLAYER)
 		{			
 			currentActivity.Call("rateApp");	
 		}	

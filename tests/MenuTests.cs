@@ -42,13 +42,18 @@ public class MenuTests
         Assert.Contains("GUI_Texture_background at (0, 0) 480x800: sence_dance", show);
         Assert.Contains("display_ball (3D) at (240, 480): ball_uv_dance1", show);
         Assert.Equal(5, ActiveBalls());
+        // a touch while the strip still snaps into place neither stops it nor skips the reload
+        Host.Run("drag 400 720 260 720 300", "tap 240 600", "wait 600");
+        show = Host.Show();
+        Assert.Contains("GUI_Texture_scene_horrible at (120, 650) 240x150", show);
+        Assert.Contains("display_ball (3D) at (240, 480): ball_uv_horrible1", show);
     }
 
     [Fact]
     public void TappingABallChoosesItForTheSceneOnce()
     {
         Host.Start("0");
-        Assert.Contains("speaker: touch at volume 0.8", Host.Run("tap 205 330"));
+        Assert.Contains("speaker: touch at volume 0.5", Host.Run("tap 205 330"));
         Assert.Equal(2, GamePreference.getBallTextureId(2));
         Assert.Equal(Host.Find("choose_ball_3").transform.position, Host.Find("halo").transform.position);
         Assert.Contains("display_ball (3D) at (240, 480): ball_uv_pink", Host.Show());

@@ -13,8 +13,8 @@ public class PreferenceTests
         Assert.Equal(0.4f, GamePreference.getGameMusicVolume());
         Assert.Equal(0.5f, GamePreference.getGameSoundVolume());
         GamePreference.refreshVolumes();
-        Assert.Equal(0.5f, GamePreference.musicVolume);
-        Assert.Equal(0.8f, GamePreference.soundVolume);
+        Assert.Equal(0.4f, GamePreference.musicVolume);
+        Assert.Equal(0.5f, GamePreference.soundVolume);
 
         GamePreference.setSceneId(5);
         GamePreference.setBallTextureId(5, 3);

@@ -57,8 +57,8 @@ public class GamePreference
     
     public static void refreshVolumes ()
     {
-        soundVolume = PlayerPrefs.GetFloat (SOUND_VOLUME, 0.5f);
-        musicVolume = PlayerPrefs.GetFloat (MUSIC_VOLUME, 0.4f);
+        soundVolume = getGameSoundVolume ();
+        musicVolume = getGameMusicVolume ();
     }
     
     public static int getLastShowRateTime ()

@@ -58,7 +58,7 @@ public static class Program
         if (w.Length == 0) return;
         float[] n = new float[w.Length - 1];
         for (int i = 1; i < w.Length; i++)
-            if (!float.TryParse(w[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out n[i - 1])) { Console.WriteLine("unknown command: " + line); return; }
+            if (!float.TryParse(w[i], CultureInfo.InvariantCulture, out n[i - 1])) { Console.WriteLine("unknown command: " + line); return; }
         int need = w[0] == "tap" ? 2 : w[0] == "drag" ? 5 : w[0] == "wait" ? 1 : 0;
         if (n.Length < need) { Console.WriteLine("too few numbers: " + line); return; }
         switch (w[0])

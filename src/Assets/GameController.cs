@@ -146,21 +146,21 @@ public class GameController : MonoBehaviour
 		initMultiPlayerResultLayer();
 		
 		setScrollBallLimit();
-		int scenderId = GamePreference.getSceneId();
-		SceneTexture scenderTexture = SceneTextureBuilder.getSceneTexture(scenderId);
-		loadSceneTextures(scenderTexture,scenderId);
+		int sceneId = GamePreference.getSceneId();
+		SceneTexture sceneTexture = SceneTextureBuilder.getSceneTexture(sceneId);
+		loadSceneTextures(sceneTexture,sceneId);
 		initOriginPositionInfo();
 		
 		AndroidJavaClass jcl = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		currentActivity = jcl.GetStatic<AndroidJavaObject>("currentActivity");
 		playerMode = currentActivity.Call<int>("getGameMode");
 		
-		initScoreBoard(scenderTexture);
+		initScoreBoard(sceneTexture);
 		if(playerMode == GAME_MODE_MULTI_PLAYER)
 		{
-			int currentBallTextureId = GamePreference.getBallTextureId(scenderId);
+			int currentBallTextureId = GamePreference.getBallTextureId(sceneId);
 			int nextTextureId;
-			if(currentBallTextureId == scenderTexture.getBallTextures().Length -1)
+			if(currentBallTextureId == sceneTexture.getBallTextures().Length -1)
 			{
 				nextTextureId = 0;
 			}
@@ -169,12 +169,12 @@ public class GameController : MonoBehaviour
 				nextTextureId = currentBallTextureId + 1;
 			}
 			
-			player1BallUVTexture = scenderTexture.getBallTexture(currentBallTextureId);
-			player2BallUVTexture = scenderTexture.getBallTexture(nextTextureId);
+			player1BallUVTexture = sceneTexture.getBallTexture(currentBallTextureId);
+			player2BallUVTexture = sceneTexture.getBallTexture(nextTextureId);
 		}
 		else
 		{
-			ballObject.renderer.material.mainTexture = scenderTexture.getBallTexture(GamePreference.getBallTextureId(scenderId));
+			ballObject.renderer.material.mainTexture = sceneTexture.getBallTexture(GamePreference.getBallTextureId(sceneId));
 		}
 		onNewGame();	
 		

@@ -891,14 +891,14 @@ public class GameController : MonoBehaviour
 			{
 				if(scoreBoardRef.justTurkey())
 				{
-					SoudEffectController.soundToPlay = 3;
+					SoudEffectController.soundToPlay = SoudEffectController.SOUND_TURKEY;
 					WordAnimation.animationing = true;
 					anim_word_turkey.active = true;	
 					anim_word_turkey.animation.Play();
 				}
 				else
 				{
-					SoudEffectController.soundToPlay = 1;
+					SoudEffectController.soundToPlay = SoudEffectController.SOUND_STRIKE;
 					WordAnimation.animationing = true;
 					anim_word_strike.active = true;
 					anim_word_strike.animation.Play();
@@ -913,7 +913,7 @@ public class GameController : MonoBehaviour
 		}
 		else if(roundRef == 19 && scoreBoardRef.justStrike())
 		{
-			SoudEffectController.soundToPlay = 1;
+			SoudEffectController.soundToPlay = SoudEffectController.SOUND_STRIKE;
 			WordAnimation.animationing = true;
 			anim_word_strike.active = true;
 			anim_word_strike.animation.Play();
@@ -922,7 +922,7 @@ public class GameController : MonoBehaviour
 		{
 			if(curStandBattleCount == 0)
 			{
-				SoudEffectController.soundToPlay = 2;
+				SoudEffectController.soundToPlay = SoudEffectController.SOUND_SPARE;
 				WordAnimation.animationing = true;		
 				anim_word_spare.active = true;
 				anim_word_spare.animation.Play();

@@ -282,7 +282,7 @@ public class GameController : MonoBehaviour
 		//load the pillar texture of scene id 2
 		GameObject pillar_left = GameObject.Find("Box06");
 		GameObject pillar_right = GameObject.Find("Box08");
-		if(senId ==2)
+		if(senId == SceneTextureBuilder.SCENE_TEXTURE_REALITY)
 		{
 			pillar_left.renderer.material.mainTexture = texture.getLeftPillarTexture();
 			pillar_right.renderer.material.mainTexture = texture.getRightPillarTexture();

@@ -93,7 +93,7 @@ public class ScoreSceneManager : MonoBehaviour
     GameObject pinsRoof = GameObject.Find("Box06") ;
     GameObject PinsFloor = GameObject.Find("Box08") ;
     
-    if(sceneId == 2)
+    if(sceneId == SceneTextureBuilder.SCENE_TEXTURE_REALITY)
     {
       pinsRoof.renderer.material.mainTexture = sceneTexture.getLeftPillarTexture() ;
     PinsFloor.renderer.material.mainTexture = sceneTexture.getRightPillarTexture() ;

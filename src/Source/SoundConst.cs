@@ -6,17 +6,17 @@ public class SoundConst  {
         {
           switch(sceneId)
           {
-            case 0 :
+            case SceneTextureBuilder.SCENE_TEXTURE_CITY :
         return Resources.Load("sound/city") as AudioClip;
-              case 1 :
+              case SceneTextureBuilder.SCENE_TEXTURE_COLOR :
         return Resources.Load("sound/colourful") as AudioClip;
-              case 3 :
+              case SceneTextureBuilder.SCENE_TEXTURE_DANCE :
         return Resources.Load("sound/dance") as AudioClip;
-              case 4 :
+              case SceneTextureBuilder.SCENE_TEXTURE_HORRIBLE :
         return Resources.Load("sound/horrible") as AudioClip;
-              case 5 :
+              case SceneTextureBuilder.SCENE_TEXTURE_DESERT :
         return Resources.Load("sound/desert") as AudioClip;
-              case 6 :
+              case SceneTextureBuilder.SCENE_TEXTURE_GRASS :
         return Resources.Load("sound/grassland") as AudioClip;
           default:
         return Resources.Load("sound/reality") as AudioClip;

@@ -24,7 +24,7 @@ public class GamePreference
     
     public static int getSceneId ()
     {
-         int sceneId = PlayerPrefs.GetInt (SCENE_ID, 2);
+         int sceneId = PlayerPrefs.GetInt (SCENE_ID, SceneTextureBuilder.SCENE_TEXTURE_REALITY);
 		return sceneId;
     }
        

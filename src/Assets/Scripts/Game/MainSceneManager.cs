@@ -483,10 +483,10 @@ public class MainSceneManager : MonoBehaviour
 	private void dealSettingLayerTouchEvent(Touch t){
 		if (t.phase == TouchPhase.Began || t.phase == TouchPhase.Moved) {
 			Vector2 touch = t.position;
-			if (gui_texture_setting_button_back.guiTexture.HitTest ((Vector3)touch)) {
+			if (gui_texture_setting_button_back.guiTexture.HitTest (touch)) {
 				this.playOnHitSound();
 				this.showMainLayer ();
-			} else if (GUI_TEXTURE_setting_button_help.guiTexture.HitTest ((Vector3)touch)) {
+			} else if (GUI_TEXTURE_setting_button_help.guiTexture.HitTest (touch)) {
 				this.playOnHitSound();
 				this.showHelpLayer ();
 			} else if (this.music_bar_rect.Contains (touch)) {
@@ -509,15 +509,15 @@ public class MainSceneManager : MonoBehaviour
 
 	private void dealPlayModeSelectionLayerTouchEvent(Touch t){
 		Vector2 touch = t.position;
-		if(this.GUI_Texture_playmode_button_single.guiTexture.HitTest((Vector3)touch)){
-			this.currentActivity.Call("setGameMode",new object[1] {0} );
+		if(this.GUI_Texture_playmode_button_single.guiTexture.HitTest(touch)){
+			this.currentActivity.Call("setGameMode",0);
 			this.playOnHitSound();
 			GUI_Texture_playmode_button_single.animation.Play();
 			this.dismissFeatureIcon (currentActivity);
 			Application.LoadLevelAsync (1);
 
-		}else if(GUI_Texture_playmode_button_multi.guiTexture.HitTest((Vector3)touch)){
-			this.currentActivity.Call("setGameMode",new object[1] {1} );
+		}else if(GUI_Texture_playmode_button_multi.guiTexture.HitTest(touch)){
+			this.currentActivity.Call("setGameMode",1);
 			this.playOnHitSound();
 			GUI_Texture_playmode_button_multi.animation.Play();
 			this.dismissFeatureIcon (currentActivity);

@@ -368,7 +368,7 @@ public class MainSceneManager : MonoBehaviour
 
 		//scene animation
 		if (gameStatus == GAME_STATUS_SCENE_SELECTOR_ANIAMTIONING) {
-			float deltaTime = moveDeltaDistance * Time.deltaTime;
+			float deltaX = moveDeltaDistance * Time.deltaTime;
 			float toDivideScene = (1 - sceneWidthToWorld) / 2;
 			if (moveDeltaDistance * (toDivideScene-currentScenePosition) < 0
 			    || Mathf.Abs (toDivideScene - currentScenePosition) < 0.05f) {
@@ -378,15 +378,15 @@ public class MainSceneManager : MonoBehaviour
 				this.reloadScene(this.currentChoosedScene);
 				this.gameStatus = GAME_STATUS_SELECTING;
 			}else {
-				if(deltaTime<=0 && deltaTime > -0.05f){
+				if(deltaX<=0 && deltaX > -0.05f){
 					currentScenePosition -= 0.05f;
 					this.moveSceneSelector (-0.05f);
-				}else if(deltaTime>=0 && deltaTime < 0.05f){
+				}else if(deltaX>=0 && deltaX < 0.05f){
 					currentScenePosition += 0.05f;
 					this.moveSceneSelector (0.05f);
 				}else{
-					currentScenePosition += deltaTime;
-					this.moveSceneSelector (deltaTime);
+					currentScenePosition += deltaX;
+					this.moveSceneSelector (deltaX);
 				}
 			}
 		}
@@ -993,11 +993,11 @@ public class MainSceneManager : MonoBehaviour
 	private void fillResultCurve(Animation anim,AnimationCurve ycurve,String name,float staticX,float staticZ){
 		AnimationClip clip = new AnimationClip ();
 		
-		AnimationCurve majorConst = AnimationCurve.Linear (0, staticX, 1.6f, staticX);
-		AnimationCurve minorConst = AnimationCurve.Linear (0, staticZ, 1.6f, staticZ);
+		AnimationCurve xcurve = AnimationCurve.Linear (0, staticX, 1.6f, staticX);
+		AnimationCurve zcurve = AnimationCurve.Linear (0, staticZ, 1.6f, staticZ);
 		clip.SetCurve (string.Empty, typeof(Transform), "localPosition.y", ycurve);
-		clip.SetCurve (string.Empty, typeof(Transform), "localPosition.x", majorConst);
-		clip.SetCurve (string.Empty, typeof(Transform), "localPosition.z", minorConst);
+		clip.SetCurve (string.Empty, typeof(Transform), "localPosition.x", xcurve);
+		clip.SetCurve (string.Empty, typeof(Transform), "localPosition.z", zcurve);
 		
 		anim.AddClip (clip, name);
 	}

@@ -90,17 +90,17 @@ public class ScoreSceneManager : MonoBehaviour
     floor.renderer.material.mainTexture = sceneTexture.getFloorTexture() ;
     
    
-    GameObject pinsRoof = GameObject.Find("Box06") ;
-    GameObject PinsFloor = GameObject.Find("Box08") ;
+    GameObject leftPillar = GameObject.Find("Box06") ;
+    GameObject rightPillar = GameObject.Find("Box08") ;
     
     if(sceneId == SceneTextureBuilder.SCENE_TEXTURE_REALITY)
     {
-      pinsRoof.renderer.material.mainTexture = sceneTexture.getLeftPillarTexture() ;
-    PinsFloor.renderer.material.mainTexture = sceneTexture.getRightPillarTexture() ;
+      leftPillar.renderer.material.mainTexture = sceneTexture.getLeftPillarTexture() ;
+    rightPillar.renderer.material.mainTexture = sceneTexture.getRightPillarTexture() ;
     }else
     {
-      pinsRoof.active = false ;
-      PinsFloor.active = false ;
+      leftPillar.active = false ;
+      rightPillar.active = false ;
     }
     
     GameObject frameCylinderLeft = GameObject.Find("Cylinder02") ;

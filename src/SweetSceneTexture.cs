@@ -14,10 +14,10 @@ public class SweetSceneTexture : SceneTexture
 		this.backgroundTexture = Resources.Load(path + "sence_sweet") as Texture2D;
 		this.wallPicture = Resources.Load (path + "board_sweet") as Texture2D;
 
-		this.ballTextures = getColorBallTextures();
+		this.ballTextures = getSweetBallTextures();
 	}
 	
-	static Texture2D[] getColorBallTextures ()
+	static Texture2D[] getSweetBallTextures ()
 	{
 		Texture2D[] textures = new Texture2D [5];
 		string path = "textures/sweet/ball_uv_sweet";

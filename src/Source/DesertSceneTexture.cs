@@ -11,10 +11,10 @@ public class DesertSceneTexture : SceneTexture
 		floorTexture = Resources.Load(texturePath + "road_uv_shamo") as Texture2D;
 		backgroundTexture = Resources.Load(texturePath + "scene_desert") as Texture2D;
 		wallPicture  =   Resources.Load(texturePath + "bg_shamo") as Texture2D;
-		ballTextures   =   getColorBallTextures(); 
+		ballTextures   =   getDesertBallTextures(); 
 	}
 	
-	private  static Texture2D[] getColorBallTextures()
+	private  static Texture2D[] getDesertBallTextures()
 	{
 			Texture2D[]  ballTextures   =   new Texture2D[5]; 
 			string texturePath = "textures/desert/ball_uv_shamo" ;

@@ -5,13 +5,13 @@ public class CharacterShadowHelper : MonoBehaviour
 {
     void OnPreCull()
     {
-        CharacterShadow shadow = (CharacterShadow)base.transform.parent.GetComponent(typeof(CharacterShadow));
+        CharacterShadow shadow = (CharacterShadow)transform.parent.GetComponent(typeof(CharacterShadow));
         shadow.OnPreCull();
     }
     
     void OnPostRender()
     {
-        CharacterShadow shadow = (CharacterShadow)base.transform.parent.GetComponent(typeof(CharacterShadow));
+        CharacterShadow shadow = (CharacterShadow)transform.parent.GetComponent(typeof(CharacterShadow));
         shadow.OnPostRender();
     }
 }
